@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Net;
 using System.Diagnostics;
-using LITJson;
+using LitJson;
 using BlessGlobalLauncher.Scripts;
 using BlessGlobalLauncher.ResetModule;
 using System.Text;

@@ -1,0 +1,15 @@
+namespace BlessGlobalLauncher
+{
+    public enum EAppState
+    {
+        Normal,
+        CheckVersion,
+        DownLoadApp,
+        DownLoadGame,
+        UnzipApp,
+        UnzipGame,
+        WaitRun,
+        Run,
+        Max,
+    }
+}
