@@ -63,10 +63,16 @@ namespace Launcher.Tests
                     launcher.Kill();
                 Assert.True(exited, "the launcher did not exit");
             }
+            // The game writes its log a moment after it starts: wait for a whole line.
             string gameLog = Path.Combine(dir, "Game", "game.log");
-            for (int i = 0; i < 100 && !File.Exists(gameLog); i++)
+            string text = "";
+            for (int i = 0; i < 100 && !text.EndsWith(Environment.NewLine); i++)
+            {
                 Thread.Sleep(100);
-            return File.ReadAllText(gameLog);
+                if (File.Exists(gameLog))
+                    text = File.ReadAllText(gameLog);
+            }
+            return text;
         }
 
         void WriteLocalVersion()
