@@ -94,6 +94,8 @@ namespace BlessGlobalLauncher
 
         void WebRequstVersion()
         {
+            // The request thread hands its answer to the form with Invoke, which needs the window handle.
+            CreateHandle();
             Thread rethread = new Thread(GetVersionFromNet);
             rethread.Start();
         }
@@ -134,6 +136,9 @@ namespace BlessGlobalLauncher
             catch (Exception ex)
             {
                 Log.LogSys.LogError("请求version信息失败: {0}", ex.ToString());
+                // The launcher was closed while it waited: nothing is left to show the answer on.
+                if (IsDisposed)
+                    return;
                 string savePath = Path.Combine(AppManager.Instance.cachePath, "version.txt");
                 if (File.Exists(savePath))
                 {

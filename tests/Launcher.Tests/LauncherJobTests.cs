@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using BlessGlobalLauncher;
@@ -126,6 +129,70 @@ namespace Launcher.Tests
                 Assert.Contains("GET /game.zip range=bytes=" + zip.Length / 2 + "-", serverLog.ToString());
             Assert.Equal(zip, File.ReadAllBytes(Path.Combine(update, "game.zip")));
         }
+
+        [Fact]
+        public void ClosingWhileTheVersionIsAskedEndsTheLauncher()
+        {
+            // A server that takes the request and never answers keeps it pending until its 10 s time-out.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            string config = Path.Combine(dir, "config.txt");
+            File.WriteAllText(config, File.ReadAllText(config).Replace(ConfigData.GetValue(2002), "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/version.json"));
+            using (Process launcher = Start("mono", "Launcher.exe", dir, line => { }))
+            {
+                Assert.True(SpinWait.SpinUntil(silent.Pending, 60000), "the launcher asked no version");
+                CloseWindow(ConfigData.GetValue(2000));
+                bool exited = launcher.WaitForExit(60000);
+                if (!exited)
+                    launcher.Kill();
+                Assert.True(exited, "the launcher did not exit");
+                Assert.Equal(0, launcher.ExitCode);
+            }
+            silent.Stop();
+        }
+
+        // Asks the window of that title to close, as a window manager does when the user closes it.
+        static void CloseWindow(string title)
+        {
+            IntPtr display = XOpenDisplay(null);
+            for (int i = 0; i < 600; i++, Thread.Sleep(100))
+            {
+                IntPtr root, parent, children, name;
+                int count;
+                XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
+                for (int c = 0; c < count; c++)
+                {
+                    IntPtr window = Marshal.ReadIntPtr(children, c * IntPtr.Size);
+                    if (XFetchName(display, window, out name) != 0 && Marshal.PtrToStringAnsi(name) == title)
+                    {
+                        ClientMessage close = new ClientMessage { type = 33, window = window, messageType = XInternAtom(display, "WM_PROTOCOLS", false), format = 32, data0 = XInternAtom(display, "WM_DELETE_WINDOW", false) };
+                        XSendEvent(display, window, false, IntPtr.Zero, ref close);
+                        XCloseDisplay(display);
+                        return;
+                    }
+                }
+            }
+            Assert.Fail("no window " + title);
+        }
+
+        [StructLayout(LayoutKind.Sequential, Size = 192)]
+        struct ClientMessage
+        {
+            public int type;
+            public IntPtr serial;
+            public int sendEvent;
+            public IntPtr display, window, messageType;
+            public int format;
+            public IntPtr data0;
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11.so.6")] static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+        [DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage message);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
 
         public void Dispose()
         {
