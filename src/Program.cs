@@ -47,6 +47,7 @@ namespace BlessGlobalLauncher
                 }
 
                 Application.Run(new LauncherMainForm());
+                GC.KeepAlive(instance);
                 if (!Util.IsConnectedInternet())
                 {
                     DialogResult ret = MessageBoxEx.Show(ConfigData.GetValue(2003), ConfigData.GetValue(1008));
