@@ -9,8 +9,8 @@ namespace BlessGlobalLauncher
     {
         public static readonly AppManager Instance = new AppManager();
 
-        public delegate void EAppStateDelete(EAppState state);
-        public EAppStateDelete onAppStateDelete;
+        public delegate void EAppStateDelegate(EAppState state);
+        public EAppStateDelegate onAppStateChange;
 
         public string setupPath;
         public string cachePath;
@@ -24,8 +24,8 @@ namespace BlessGlobalLauncher
             set
             {
                 appState = value;
-                if (onAppStateDelete != null)
-                    onAppStateDelete(value);
+                if (onAppStateChange != null)
+                    onAppStateChange(value);
             }
         }
 

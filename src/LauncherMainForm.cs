@@ -38,7 +38,7 @@ namespace BlessGlobalLauncher
             Background.Image = Properties.Resources.backgroud;
             Text = ConfigData.GetValue(2000);
 
-            AppManager.Instance.onAppStateDelete = new AppManager.EAppStateDelete(UpdateState);
+            AppManager.Instance.onAppStateChange = new AppManager.EAppStateDelegate(UpdateState);
             SetBackGroudColor();
             AppManager.Instance.AppState = EAppState.Normal;
 

@@ -37,10 +37,10 @@ namespace Launcher.Tests
         public void AppStateNotifiesAgainOnTheSameValue()
         {
             int calls = 0;
-            AppManager.Instance.onAppStateDelete = state => calls++;
+            AppManager.Instance.onAppStateChange = state => calls++;
             AppManager.Instance.AppState = EAppState.DownLoadGame;
             AppManager.Instance.AppState = EAppState.DownLoadGame;
-            AppManager.Instance.onAppStateDelete = null;
+            AppManager.Instance.onAppStateChange = null;
             Assert.Equal(2, calls);
         }
 
