@@ -46,7 +46,7 @@ namespace BlessGlobalLauncher
             return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(exeName)).Length > 0;
         }
 
-        public void TaskillExe(string exeName)
+        public void TaskKillExe(string exeName)
         {
             foreach (Process process in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(exeName)))
             {
@@ -55,7 +55,7 @@ namespace BlessGlobalLauncher
             }
         }
 
-        public void SetForegroud(bool isGame)
+        public void SetForeground(bool isGame)
         {
             Process current = Process.GetCurrentProcess();
             string name = isGame ? Path.GetFileNameWithoutExtension(ConfigData.GetValue(1003)) : current.ProcessName;

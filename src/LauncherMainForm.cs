@@ -39,7 +39,7 @@ namespace BlessGlobalLauncher
             Text = ConfigData.GetValue(2000);
 
             AppManager.Instance.onAppStateChange = new AppManager.EAppStateDelegate(UpdateState);
-            SetBackGroudColor();
+            SetBackgroundColor();
             AppManager.Instance.AppState = EAppState.Normal;
 
             fontManager = new FontManager();
@@ -51,10 +51,10 @@ namespace BlessGlobalLauncher
             tipsLab.Text = tipsLab.Text;
 
             timer1.Start(); ;
-            WebRequstVersion();
+            WebRequestVersion();
         }
 
-        void SetBackGroudColor()
+        void SetBackgroundColor()
         {
             tipsLab.Parent = Background;
             tipsLab.BackColor = System.Drawing.Color.Transparent;
@@ -92,7 +92,7 @@ namespace BlessGlobalLauncher
             versionLab.Text = ConfigData.GetValue(2001, AppManager.Instance.Version.appVersion);
         }
 
-        void WebRequstVersion()
+        void WebRequestVersion()
         {
             // The request thread hands its answer to the form with Invoke, which needs the window handle.
             CreateHandle();
@@ -170,7 +170,7 @@ namespace BlessGlobalLauncher
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
 
-            AppManager.Instance.SetForegroud(true);
+            AppManager.Instance.SetForeground(true);
             EAppState appState = AppManager.Instance.AppState;
             if (appState == EAppState.DownLoadGame || appState == EAppState.DownLoadApp)
             {
@@ -300,13 +300,13 @@ namespace BlessGlobalLauncher
                     {
 
                         string bakPath = Path.Combine(AppManager.Instance.setupPath, "Game\\Build_Data\\Plugins");
-                        string orginalFile = Path.Combine(bakPath, "testfile.bak");
+                        string originalFile = Path.Combine(bakPath, "testfile.bak");
                         string tpath = Path.Combine(bakPath, "d3dcompiler_47.dll");
-                        if (File.Exists(orginalFile))
+                        if (File.Exists(originalFile))
                         {
                             Console.WriteLine("文件存在--------");
                             Console.WriteLine("******* 移动文件完成*********");
-                            File.Move(orginalFile, tpath);
+                            File.Move(originalFile, tpath);
                         }
 
                         SetTipsLab(2016);
@@ -443,7 +443,7 @@ namespace BlessGlobalLauncher
             SetTipsLab(2013, percent, maxPercent);
             if (percent < maxPercent)
                 return;
-            webClient.SetDefalutSaveData();
+            webClient.SetDefaultSaveData();
 
             if (AppManager.Instance.AppState == EAppState.UnzipGame)
             {

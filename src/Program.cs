@@ -20,7 +20,7 @@ namespace BlessGlobalLauncher
             System.Threading.Mutex instance = new System.Threading.Mutex(true, Process.GetCurrentProcess().ProcessName, out createdNew);
             if (!createdNew)
             {
-                AppManager.Instance.SetForegroud(false);
+                AppManager.Instance.SetForeground(false);
                 Environment.Exit(1);
                 return;
             }
@@ -37,7 +37,7 @@ namespace BlessGlobalLauncher
                     DialogResult ret = MessageBoxEx.Show(ConfigData.GetValue(3022, ConfigData.GetValue(1004)), ConfigData.GetValue(1008), MessageBoxButtons.OKCancel);
                     if (ret == DialogResult.OK)
                     {
-                        AppManager.Instance.TaskillExe(ConfigData.GetValue(1003));
+                        AppManager.Instance.TaskKillExe(ConfigData.GetValue(1003));
                     }
                     else
                     {

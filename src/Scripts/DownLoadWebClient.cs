@@ -92,7 +92,7 @@ namespace BlessGlobalLauncher.Scripts
                 File.WriteAllLines(RecordPath, new string[] { info.url, info.GetPath(), info.LoadedFileSize.ToString(), info.TotalFileSize.ToString() });
         }
 
-        public void SetDefalutSaveData()
+        public void SetDefaultSaveData()
         {
             File.Delete(RecordPath);
         }

@@ -196,7 +196,7 @@ namespace Launcher.Tests
 
         public void Dispose()
         {
-            AppManager.Instance.TaskillExe(ConfigData.GetValue(1003));
+            AppManager.Instance.TaskKillExe(ConfigData.GetValue(1003));
             server.Kill();
             server.WaitForExit();
             Directory.Delete(dir, true);
