@@ -91,7 +91,7 @@ namespace BlessGlobalLauncher
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.BackgroundImage = global::BlessGlobalLauncher.Properties.Resources.backgroud;
+            this.BackgroundImage = global::BlessGlobalLauncher.Properties.Resources.background;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(1008, 629);
             this.Controls.Add(this.versionLab);

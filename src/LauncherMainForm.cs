@@ -35,7 +35,7 @@ namespace BlessGlobalLauncher
 
             Icon = Properties.Resources.icon;
             Background.SizeMode = PictureBoxSizeMode.StretchImage;
-            Background.Image = Properties.Resources.backgroud;
+            Background.Image = Properties.Resources.background;
             Text = ConfigData.GetValue(2000);
 
             AppManager.Instance.onAppStateChange = new AppManager.EAppStateDelegate(UpdateState);

@@ -3,7 +3,7 @@ using System.IO;
 
 namespace BlessGlobalLauncher.Properties
 {
-    // The art embedded in the assembly: blank placeholders (icon.ico, backgroud.png).
+    // The art embedded in the assembly: blank placeholders (icon.ico, background.png).
     internal static class Resources
     {
         internal static Icon icon
@@ -11,9 +11,9 @@ namespace BlessGlobalLauncher.Properties
             get { return new Icon(Open("icon.ico")); }
         }
 
-        internal static Bitmap backgroud
+        internal static Bitmap background
         {
-            get { return new Bitmap(Open("backgroud.png")); }
+            get { return new Bitmap(Open("background.png")); }
         }
 
         static Stream Open(string name)
