@@ -183,7 +183,7 @@ namespace BlessGlobalLauncher
                     return;
                 }
             }
-            this.Dispose();
+            DisposeWebClient();
         }
 
         private void timer1_Tick(object sender, EventArgs e)
@@ -283,7 +283,7 @@ namespace BlessGlobalLauncher
                 case EAppState.WaitRun:
                     {
                         delayIndex = 0;
-                        ChangeMaxMaximum(100, 100);
+                        SetProgress(100, 100);
                         SetTipsLab(2016);
                         using (StreamWriter sw = new StreamWriter(Path.Combine(AppManager.Instance.setupPath, "version.txt"), false, Encoding.UTF8))
                         {
@@ -367,7 +367,7 @@ namespace BlessGlobalLauncher
             {
                 //这一步判断是不是为最新的情况，如果是新的就直接删除，如果不是新的就不删除
                 string path = Path.Combine(AppManager.Instance.setupPath, "Update");
-                DisposeUpdateFile(result, path);
+                PrepareUpdateFolder(result, path);
                 webClient.DownLoadFileAsync(AppManager.Instance.Version.gameUrl,
                     AppManager.Instance.Version.gameName,
                     path,
@@ -385,7 +385,7 @@ namespace BlessGlobalLauncher
 
         }
 
-        void DisposeUpdateFile(bool result, string path)
+        void PrepareUpdateFolder(bool result, string path)
         {
             if (result)
             {
@@ -429,13 +429,13 @@ namespace BlessGlobalLauncher
             Util.LogOut(string.Format("isRemove:{0}", isRemove));
             ZipHelper.Decompression(zipFile, outPath, "", isRemove, OnUnzip);
         }
-        void ChangeMaxMaximum(int percent, int maxPercent)
+        void SetProgress(int percent, int maxPercent)
         {
             if (maxPercent != progressBar1.Maximum)
                 progressBar1.Maximum = maxPercent;
             progressBar1.Value = percent;
         }
-        void ChangeMaxMaximum(int percent, int maxPercent, string path)
+        void SetProgress(int percent, int maxPercent, string path)
         {
             if (maxPercent != progressBar1.Maximum)
                 progressBar1.Maximum = maxPercent;
@@ -507,7 +507,7 @@ namespace BlessGlobalLauncher
             try
             {
                 if (changePercent == null)
-                    changePercent = ChangeMaxMaximum;
+                    changePercent = SetProgress;
 
                 this.Invoke(changePercent, percent, maxPercent, path);
             }
@@ -522,7 +522,7 @@ namespace BlessGlobalLauncher
             System.Diagnostics.Process.Start(Application.ExecutablePath);
         }
 
-        void Dispose()
+        void DisposeWebClient()
         {
             if (webClient != null)
             {
