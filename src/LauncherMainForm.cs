@@ -48,16 +48,13 @@ namespace BlessGlobalLauncher
             versionLab.Text = ConfigData.GetValue(2001, AppManager.Instance.Version.localAppVersion);
 
             tipsLab.Font = new System.Drawing.Font(fontManager.GetFont("text"), tipsLab.Font.Size);
-            tipsLab.Text = tipsLab.Text;
 
-            timer1.Start(); ;
+            timer1.Start();
             WebRequestVersion();
         }
 
         void SetBackgroundColor()
         {
-            tipsLab.Parent = Background;
-            tipsLab.BackColor = System.Drawing.Color.Transparent;
             tipsLab.Parent = Background;
             tipsLab.BackColor = System.Drawing.Color.Transparent;
             versionLab.Parent = Background;
@@ -356,8 +353,6 @@ namespace BlessGlobalLauncher
                 return;
             }
 
-
-            string exePath = Path.Combine(AppManager.Instance.gamePath, ConfigData.GetValue(1003));
             bool result = AppManager.Instance.Version.CheckGameVersion();
 
             var checkZipFileComplete = CheckZipFile();
